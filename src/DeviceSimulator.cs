@@ -18,6 +18,7 @@ using DeviceProvisioningDesktopApp.Model;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
+using System.Configuration;
 using Metadata = DeviceProvisioningDesktopApp.Model.Metadata;
 
 namespace DeviceProvisioningDesktopApp
@@ -26,12 +27,12 @@ namespace DeviceProvisioningDesktopApp
     {
         private static List<string> devices = new List<string>();
         private static string _publicKey;
-        private static readonly string getDevicesURL = "https://provisioning.example/api/Bootstrap/getEnrolledDevices";
-        private static readonly string provisionDeviceURL = "https://provisioning.example/api/Bootstrap/provisionDevice";
-        private static readonly string deleteDeviceURL = "https://provisioning.example/api/Bootstrap/deleteDevice";
-        private static readonly string getDeviceTypeListURL = "https://provisioning.example/api/Bootstrap/getDeviceTypes";
-        private static readonly string userDeviceLinkingURL = "https://accountlink.example/api/LinkUserDevice?code=YOUR_FUNCTION_KEY";
-        private static readonly string userDeviceLinkingTestURL = "https://accountlink-test.example/api/LinkUserDevice?code=YOUR_TEST_FUNCTION_KEY";
+        private static readonly string getDevicesURL = ConfigurationManager.AppSettings["getDevicesURL"];
+        private static readonly string provisionDeviceURL = ConfigurationManager.AppSettings["provisionDeviceURL"];
+        private static readonly string deleteDeviceURL = ConfigurationManager.AppSettings["deleteDeviceURL"];
+        private static readonly string getDeviceTypeListURL = ConfigurationManager.AppSettings["getDeviceTypeListURL"];
+        private static readonly string userDeviceLinkingURL = ConfigurationManager.AppSettings["userDeviceLinkingURL"];
+        private static readonly string userDeviceLinkingTestURL = ConfigurationManager.AppSettings["userDeviceLinkingTestURL"];
 
         private readonly bool okForRelease = false;
 
@@ -185,7 +186,7 @@ namespace DeviceProvisioningDesktopApp
                 {
                     UserSelectedData topicMessagePair = new UserSelectedData
                     {
-                        Topic = topic,
+                        Topic = mqttTopicDropdown.SelectedItem.ToString(),
                         MessageType = messageType,
                         Frequency = topErrorCode,
                         Message = message
@@ -196,7 +197,7 @@ namespace DeviceProvisioningDesktopApp
         }
         private void UpdateLastProvisionedDeviceId()
         {
-            if (lastProvisionedDevice.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 this.BeginInvoke(new System.Action(() =>
                 {
@@ -1189,7 +1190,7 @@ namespace DeviceProvisioningDesktopApp
                 }
                 try
                 {
-                    await DeleteDeviceAsync(deviceIdToDelete, deviceType, environment).ConfigureAwait(false);
+                    await DeleteDeviceAsync(deviceIdToDelete, deviceType, environment);
                     var fileDat = File.ReadAllText("deviceIothubPair.json");
                     deviceIothubPair = JsonConvert.DeserializeObject<Dictionary<string, DeviceIothubData>>(fileDat);
                     if (deviceIothubPair.ContainsKey(deviceIdToDelete))
@@ -1266,7 +1267,7 @@ namespace DeviceProvisioningDesktopApp
 
         private void UpdateDevicesListDropdown()
         {
-            if (deviceListDropdown.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 this.BeginInvoke(new System.Action(() =>
                 {
@@ -1356,7 +1357,6 @@ namespace DeviceProvisioningDesktopApp
                 mqttTopicDropdown.SelectedItem = topicMessagePair.Topic;
                 messageDropdown.SelectedItem = topicMessagePair.MessageType;
                 frequencyTextBox.Text = topicMessagePair.Frequency;
-                topic = topicMessagePair.Topic;
                 messageType = topicMessagePair.MessageType;
             }
         }
@@ -1467,7 +1467,7 @@ namespace DeviceProvisioningDesktopApp
                 {
                     try
                     {
-                        await DeleteDeviceAsync(deviceId, deviceType, environment).ConfigureAwait(false);
+                        await DeleteDeviceAsync(deviceId, deviceType, environment);
                         var fileData = File.ReadAllText("deviceIothubPair.json");
                         deviceIothubPair = JsonConvert.DeserializeObject<Dictionary<string, DeviceIothubData>>(fileData);
                         if (deviceIothubPair.ContainsKey(deviceId))

@@ -1,0 +1,7 @@
+namespace DeviceProvisioningDesktopApp.Model
+{
+    public class Device
+    {
+        public string DeviceId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DeviceProvisioningDesktopApp.Model
+{
+    public class JwtInfo
+    {
+        public string EncryptedToken { get; set; }
+        public string EncryptedRandomKey { get; set; }
+    }
+}
