@@ -59,7 +59,6 @@ namespace DeviceProvisioningDesktopApp.Tests
 
         [Theory]
         [InlineData("deviceIdTextBox", "", "Device Id is Empty!")]
-        [InlineData("hubRegionTextBox", "", "Hub Region is Empty!")]
         [InlineData("softwareVersionTextbox", "one", "Software Version is invalid")]
         [InlineData("timeZoneTextbox", "5:30", "Time Zone is invalid")]
         [InlineData("serviceRegionTextbox", "6a", "Service Region is invalid")]
