@@ -84,9 +84,7 @@ namespace DeviceProvisioningDesktopApp.Tests
 
             window.Provision("revos-uk-reprovision", "Dev");
             string firstPassword = (string)Pair("revos-uk-reprovision")["SecureString"];
-            window.Set("consoleTextBox3", "");
-            window.Click("reprovisionButton");
-            window.WaitFor(() => window.Text("consoleTextBox3").Contains("Device is Provisioned Successfully!"), "reprovisioning");
+            window.ClickAndWaitForProvisionLog("reprovisionButton", "Device is Provisioned Successfully!");
 
             Assert.Contains("delete revos-uk-reprovision in environment 1", window.StandInOutput);
             Assert.Equal(2, Regex.Matches(window.StandInOutput, "enrolled revos-uk-reprovision in environment 1").Count);
@@ -104,9 +102,7 @@ namespace DeviceProvisioningDesktopApp.Tests
             window.Provision("revos-uk-deprovision", "Dev");
             Assert.Contains("revos-uk-deprovision", Enrolled("1"));
             window.Select("deviceListDropdown", "dev :revos-uk-deprovision");
-            window.Set("consoleTextBox3", "");
-            window.Click("deprovisionButton");
-            window.WaitFor(() => window.Text("consoleTextBox3").Contains("Updated Provisioned Devices List."), "deprovisioning");
+            window.ClickAndWaitForProvisionLog("deprovisionButton", "Updated Provisioned Devices List.");
             window.WaitFor(() => Pair("revos-uk-deprovision") == null, "the device to leave deviceIothubPair.json");
 
             Assert.False(Directory.Exists(Path.Combine(window.WorkingFolder, "revos-uk-deprovision")));

@@ -108,9 +108,15 @@ namespace DeviceProvisioningDesktopApp.Tests
         public void Provision(string deviceId, string environment)
         {
             FillProvisionForm(deviceId, environment);
+            ClickAndWaitForProvisionLog("provisionButton", "Updated Provisioned Devices List.");
+        }
+
+        // Clicks a Device Provision button on an empty log and waits for the line that ends its work.
+        public void ClickAndWaitForProvisionLog(string button, string line)
+        {
             Set("consoleTextBox3", "");
-            Click("provisionButton");
-            WaitFor(() => Text("consoleTextBox3").Contains("Updated Provisioned Devices List."), "provisioning " + deviceId);
+            Click(button);
+            WaitFor(() => Text("consoleTextBox3").Contains(line), button + " to log \"" + line + "\"");
         }
 
         public void FillProvisionForm(string deviceId, string environment)
