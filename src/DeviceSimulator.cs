@@ -85,8 +85,8 @@ namespace DeviceProvisioningDesktopApp
             }
             try
             {
-                var result = await httpClient.GetAsync(getDeviceTypeListURL).ConfigureAwait(false);
-                var content = await result.Content.ReadAsStringAsync().ConfigureAwait(false);
+                var result = await httpClient.GetAsync(getDeviceTypeListURL);
+                var content = await result.Content.ReadAsStringAsync();
                 deviceTypes = JsonConvert.DeserializeObject<List<Metadata>>(content).OrderBy(x => x.Id).ToList();
                 foreach (Metadata deviceType in deviceTypes)
                 {
@@ -873,7 +873,7 @@ namespace DeviceProvisioningDesktopApp
                 AddLogsToDeviceProvisionConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Please select the environment");
                 return;
             }
-            Regex versionRegex = new Regex("^[0-9]+.[0-9]+.[0-9]");
+            Regex versionRegex = new Regex("^[0-9]+\\.[0-9]+\\.[0-9]+$");
             Regex timezoneRegex = new Regex("^[+-]{0,1}[0-9]{2}:[0-9]{2}$");
             Regex regionRegex = new Regex("^[0-9]+$");
             if (deviceId == "")
@@ -1216,6 +1216,7 @@ namespace DeviceProvisioningDesktopApp
                 var result = await httpClient.PostAsJsonAsync(deleteDeviceURL + "?Environment=" + environment, jwtInfo).ConfigureAwait(false);
                 var content = await result.Content.ReadAsStringAsync().ConfigureAwait(false);
                 AddLogsToDeviceProvisionConsole("[C2D]: {" + DateTime.Now.ToString() + "} : " + content);
+                result.EnsureSuccessStatusCode();
                 if (Directory.Exists(deviceId ?? ""))
                 {
                     string fileName = (deviceId.ToLower()) + "//" + (deviceId.ToLower()) + ".pfx";
@@ -1234,6 +1235,7 @@ namespace DeviceProvisioningDesktopApp
             catch (Exception e)
             {
                 AddLogsToDeviceProvisionConsole("{" + DateTime.Now.ToString() + "} : " + e.Message);
+                throw e;
             }
         }
 
@@ -1425,7 +1427,7 @@ namespace DeviceProvisioningDesktopApp
             }
             else if (devices.Contains(deviceId))
             {
-                Regex versionRegex = new Regex("^[0-9]+.[0-9]+.[0-9]");
+                Regex versionRegex = new Regex("^[0-9]+\\.[0-9]+\\.[0-9]+$");
                 Regex timezoneRegex = new Regex("^[+-]{0,1}[0-9]{2}:[0-9]{2}$");
                 Regex regionRegex = new Regex("^[0-9]+$");
                 if (!versionRegex.IsMatch(softwareVersion))

@@ -108,6 +108,33 @@ namespace DeviceProvisioningDesktopApp.Tests
             Assert.False(Directory.Exists(Path.Combine(window.WorkingFolder, "revos-uk-deprovision")));
             Assert.DoesNotContain("dev :revos-uk-deprovision", window.Items("deviceListDropdown"));
             Assert.DoesNotContain("revos-uk-deprovision", Enrolled("1"));
+
+            // While the service answers with an error, the device stays provisioned here.
+            window.Provision("revos-uk-unavailable", "Dev");
+            window.StopStandIn();
+            try
+            {
+                using (var unavailable = new HttpListener())
+                {
+                    unavailable.Prefixes.Add("http://localhost:5080/");
+                    unavailable.Start();
+                    unavailable.BeginGetContext(result =>
+                    {
+                        HttpListenerResponse response = unavailable.EndGetContext(result).Response;
+                        response.StatusCode = 503;
+                        response.Close();
+                    }, null);
+                    window.Select("deviceListDropdown", "dev :revos-uk-unavailable");
+                    window.ClickAndWaitForProvisionLog("deprovisionButton", "[ERROR]");
+                }
+            }
+            finally
+            {
+                window.StartStandIn();
+            }
+            Assert.Contains("503", window.Text("consoleTextBox3"));
+            Assert.True(File.Exists(Path.Combine(window.WorkingFolder, "revos-uk-unavailable", "revos-uk-unavailable.pfx")));
+            Assert.NotNull(Pair("revos-uk-unavailable"));
         }
 
         [Fact]

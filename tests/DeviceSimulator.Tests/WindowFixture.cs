@@ -14,23 +14,15 @@ namespace DeviceProvisioningDesktopApp.Tests
     // as the program ships it, with two devices provisioned here before and a saved choice of message.
     public class WindowFixture : IDisposable
     {
-        private readonly Process standIn;
+        private Process standIn;
         private readonly List<string> standInOutput = new List<string>();
         public readonly string WorkingFolder = Path.Combine(Path.GetTempPath(), "device-simulator-" + Guid.NewGuid().ToString("N"));
         public Form Window { get; private set; }
 
         public WindowFixture()
         {
-            string output = AppDomain.CurrentDomain.BaseDirectory, root = output;
-            while (!Directory.Exists(Path.Combine(root, "stubs"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            standIn = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(root, "stubs/ServiceStandIn/bin/Debug/net10.0/ServiceStandIn.dll"))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            standIn.OutputDataReceived += (sender, e) => { lock (standInOutput) standInOutput.Add(e.Data); };
-            standIn.BeginOutputReadLine();
-            WaitFor(() => StandInOutput.Contains("Service stand-in ready"), "the service stand-in");
+            string output = AppDomain.CurrentDomain.BaseDirectory;
+            StartStandIn();
 
             Directory.CreateDirectory(Path.Combine(WorkingFolder, "Messages"));
             foreach (string file in Directory.GetFiles(Path.Combine(output, "Messages")))
@@ -59,6 +51,28 @@ namespace DeviceProvisioningDesktopApp.Tests
             uiThread.Start();
             if (!shown.Wait(TimeSpan.FromSeconds(60))) throw new TimeoutException("The window did not open.");
             WaitFor(() => Ui(() => Get<ComboBox>("deviceTypeDropdown").Items.Count > 0), "the device types");
+        }
+
+        // Starts the service stand-in afresh, with no enrolments and a new CA; the output is this run's alone.
+        public void StartStandIn()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            lock (standInOutput) standInOutput.Clear();
+            standIn = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(root, "stubs/ServiceStandIn/bin/Debug/net10.0/ServiceStandIn.dll"))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            standIn.OutputDataReceived += (sender, e) => { lock (standInOutput) standInOutput.Add(e.Data); };
+            standIn.BeginOutputReadLine();
+            WaitFor(() => StandInOutput.Contains("Service stand-in ready"), "the service stand-in");
+        }
+
+        public void StopStandIn()
+        {
+            standIn.Kill();
+            standIn.WaitForExit();
         }
 
         public string StandInOutput
@@ -135,7 +149,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         public void Dispose()
         {
             Ui(() => Window.Close());
-            standIn.Kill();
+            StopStandIn();
             Environment.CurrentDirectory = Path.GetTempPath();
             Directory.Delete(WorkingFolder, true);
         }
