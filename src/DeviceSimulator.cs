@@ -1283,7 +1283,7 @@ namespace DeviceProvisioningDesktopApp
                 provDeviceComboBox2.Items.Clear();
                 deviceListDropdown.Text = "Provisioned Devices List";
                 string environmentFilter = "";
-                var fileData = File.ReadAllText("deviceIothubPair.json");
+                var fileData = File.Exists("deviceIothubPair.json") ? File.ReadAllText("deviceIothubPair.json") : "{}";
                 deviceIothubPair = JsonConvert.DeserializeObject<Dictionary<string, DeviceIothubData>>(fileData);
                 foreach (var device in devices)
                 {

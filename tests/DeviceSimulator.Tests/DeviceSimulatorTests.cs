@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -39,6 +40,20 @@ namespace DeviceProvisioningDesktopApp.Tests
             Assert.Equal("seeded", (string)JObject.Parse(window.Text("messageTextBox"))["device_id"]);
             Assert.Equal(new[] { "Stainer", "Tissue Processor" }, window.Items("deviceTypeDropdown"));
             Assert.Equal(new[] { "Stainer", "Tissue Processor" }, window.Items("deviceTypeLinkDropdown"));
+        }
+
+        [Fact]
+        public void J1_FirstStartBeforeAnyDeviceIsProvisionedKeepsTheWindowOpen()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(window.WorkingFolder, "first-start")).FullName;
+            var program = Process.Start(new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceProvisioningDesktopApp.exe"))
+            {
+                UseShellExecute = false,
+                WorkingDirectory = folder
+            });
+            bool exited = program.WaitForExit(15000);
+            if (!exited) program.Kill();
+            Assert.False(exited, "The program ended on its first start.");
         }
 
         [Fact]
