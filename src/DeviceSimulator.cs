@@ -1014,6 +1014,7 @@ namespace DeviceProvisioningDesktopApp
                 DeviceIothubData deviceIothubData = deviceIothubPair[deviceId];
                 SecurityProviderX509Certificate security = GetSecurityCertificate(filePath, deviceIothubData.SecureString);
                 await CreateIoTDeviceClientAsync(security, deviceId, deviceIothubData.AssignedHub);
+                if (deviceClient == null) return;
                 sendStopButton.Text = "Stop";
                 provDeviceListDropdown.Enabled = false;
                 provDeviceComboBox2.Enabled = false;
@@ -1056,6 +1057,7 @@ namespace DeviceProvisioningDesktopApp
             }
             catch (Exception e)
             {
+                deviceClient = null;
                 AddLogsToDeviceConnectConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Couldn't connect to IoTHub.", 1);
                 AddLogsToDeviceConnectConsole("{" + DateTime.Now.ToString() + "} :" + e.Message, 1);
             }
