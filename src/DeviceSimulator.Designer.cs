@@ -456,7 +456,7 @@ namespace DeviceProvisioningDesktopApp
             this.provDeviceComboBox2.Size = new System.Drawing.Size(238, 26);
             this.provDeviceComboBox2.TabIndex = 42;
             this.provDeviceComboBox2.Text = "Provisioned Devices List";
-            this.provDeviceComboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.provDeviceComboBox2.SelectedIndexChanged += new System.EventHandler(this.provDeviceComboBox2_SelectedIndexChanged);
             // 
             // label7
             // 

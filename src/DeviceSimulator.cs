@@ -180,15 +180,15 @@ namespace DeviceProvisioningDesktopApp
             {
                 // Code to store user preferences
                 index = 1;
-                string topErrorCode = frequencyTextBox.Text;
+                string frequency = frequencyTextBox.Text;
                 string message = messageTextBox.Text;
-                if ((topErrorCode != "") && (message != "") && (topic != null && messageType != null))
+                if ((frequency != "") && (message != "") && (topic != null && messageType != null))
                 {
                     UserSelectedData topicMessagePair = new UserSelectedData
                     {
                         Topic = mqttTopicDropdown.SelectedItem.ToString(),
                         MessageType = messageType,
-                        Frequency = topErrorCode,
+                        Frequency = frequency,
                         Message = message
                     };
                     File.WriteAllText("userSelectedData.json", JsonConvert.SerializeObject(topicMessagePair));
@@ -307,7 +307,6 @@ namespace DeviceProvisioningDesktopApp
                 else
                 {
 
-                    string strData = JsonConvert.SerializeObject(payload);
                     JObject parsedObject = JObject.Parse(payload);
                     Microsoft.Azure.Devices.Client.Message message = new Microsoft.Azure.Devices.Client.Message(Encoding.UTF8.GetBytes(payload));
                     message.ContentEncoding = "utf-8";
@@ -364,14 +363,14 @@ namespace DeviceProvisioningDesktopApp
                         }
                     await deviceClient.SendEventAsync(message);
                     index++;
-                    Dictionary<string, string> decDic = new Dictionary<string, string>();
+                    Dictionary<string, string> properties = new Dictionary<string, string>();
                     AddLogsToDeviceConnectConsole("[D2C]: {" + DateTime.Now.ToString() + "} : Message Sent!", 0);
                     AddLogsToDeviceConnectConsole("---------------------------------------------------", 0);
                     foreach (KeyValuePair<string, string> kvp in message.Properties)
                     {
-                        decDic.Add(kvp.Key, kvp.Value);
+                        properties.Add(kvp.Key, kvp.Value);
                     }
-                    AddLogsToDeviceConnectConsole("[D2C]: {" + DateTime.Now.ToString() + " " + JsonConvert.SerializeObject(decDic), 0);
+                    AddLogsToDeviceConnectConsole("[D2C]: {" + DateTime.Now.ToString() + " " + JsonConvert.SerializeObject(properties), 0);
                     AddLogsToDeviceConnectConsole("---------------------------------------------------", 0);
                     AddLogsToDeviceConnectConsole("[D2C]: {" + DateTime.Now.ToString() + " " + payload, 0);
                     AddLogsToDeviceConnectConsole("---------------------------------------------------", 0);
@@ -476,19 +475,19 @@ namespace DeviceProvisioningDesktopApp
 
 
         }
-        private JwtInfo EncryptToken(ClaimsIdentity claimsIdentity, int i)
+        private JwtInfo EncryptToken(ClaimsIdentity claimsIdentity, int mode)
         {
             JwtInfo jwtInfo = new JwtInfo();
             RSACryptoServiceProvider rsaProvider = RSAKeys.ImportPublicKey(File.ReadAllText("publicKey.pem"));
             _publicKey = rsaProvider.ToXmlString(false);
             string jwtToken = CreateToken(claimsIdentity);
             jwtInfo.EncryptedToken = Rijndael.Encrypt(jwtToken);
-            if (i == 0) AddLogsToDeviceProvisionConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Token : " + jwtInfo.EncryptedToken);
-            else if (i == 1) AddLogsToUserDeviceLinkConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Token : " + jwtInfo.EncryptedToken);
+            if (mode == 0) AddLogsToDeviceProvisionConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Token : " + jwtInfo.EncryptedToken);
+            else if (mode == 1) AddLogsToUserDeviceLinkConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Token : " + jwtInfo.EncryptedToken);
             string key = Rijndael.GetRandomKeyText();
             jwtInfo.EncryptedRandomKey = RSA.Encrypt(key, _publicKey, 2048);
-            if (i == 0) AddLogsToDeviceProvisionConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Key : " + jwtInfo.EncryptedRandomKey);
-            else if (i == 1) AddLogsToUserDeviceLinkConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Key : " + jwtInfo.EncryptedRandomKey);
+            if (mode == 0) AddLogsToDeviceProvisionConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Key : " + jwtInfo.EncryptedRandomKey);
+            else if (mode == 1) AddLogsToUserDeviceLinkConsole("[INFO]: {" + DateTime.Now.ToString() + "} : Encrypted Key : " + jwtInfo.EncryptedRandomKey);
             return jwtInfo;
         }
         private JwtInfo GetToken(string deviceId, string deviceType, string softwareVersion, string firmwareVersion, string timeZone, string serviceRegion, string commercialRegion, string hubRegion)
@@ -555,7 +554,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\updatemetadata.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Main Telemetry"))
             {
@@ -563,7 +562,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\mainTelemetry.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Power Telemetry"))
             {
@@ -571,7 +570,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\powerTelemetry.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Fault"))
             {
@@ -579,7 +578,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\fault.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Warning"))
             {
@@ -587,7 +586,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\warning.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Activity Status"))
             {
@@ -595,7 +594,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\activity.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Valve Status"))
             {
@@ -603,7 +602,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\valve.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Data Log Splunk"))
             {
@@ -611,7 +610,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\dataLogSplunk.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Device Metadata"))
             {
@@ -619,7 +618,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\deviceMetadata.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             else if (mqttTopicDropdown.SelectedItem.Equals("Device Status"))
             {
@@ -627,7 +626,7 @@ namespace DeviceProvisioningDesktopApp
                 var dataStr = File.ReadAllText("Messages\\deviceStatus.json");
                 var objects = JsonConvert.DeserializeObject<Dictionary<string, object>>(dataStr);
                 List<string> messageTypes = objects.Keys.ToList();
-                UpdateMesssageDropdown(messageTypes);
+                UpdateMessageDropdown(messageTypes);
             }
             PrepopulateMessageType();
         }
@@ -637,7 +636,7 @@ namespace DeviceProvisioningDesktopApp
             {
                 if (userMessageSelectedDict.ContainsKey(topic))
                 {
-                    string messageTypeTemp = (userMessageSelectedDict[topic]);
+                    string messageTypeTemp = userMessageSelectedDict[topic];
                     messageDropdown.Text = messageTypeTemp;
                     messageType = messageTypeTemp;
                     PopulateMessageTextBox();
@@ -649,7 +648,7 @@ namespace DeviceProvisioningDesktopApp
             }
 
         }
-        private void UpdateMesssageDropdown(List<string> messageTypes)
+        private void UpdateMessageDropdown(List<string> messageTypes)
         {
             messageDropdown.Items.Clear();
             messageDropdown.Text = "";
@@ -1536,7 +1535,7 @@ namespace DeviceProvisioningDesktopApp
             consoleTextBox3.Clear();
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void provDeviceComboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
             lastProvisionedDeviceId = provDeviceComboBox2.SelectedItem.ToString();
             provDeviceListDropdown.SelectedItem = provDeviceComboBox2.SelectedItem.ToString();
