@@ -12,7 +12,7 @@ using Xunit;
 
 namespace DeviceProvisioningDesktopApp.Tests
 {
-    [TestCaseOrderer("DeviceProvisioningDesktopApp.Tests.ByNameOrderer", "DeviceSimulator.Tests")]
+    [TestCaseOrderer("DeviceProvisioningDesktopApp.Tests.DeclarationOrderer", "DeviceSimulator.Tests")]
     public class DeviceSimulatorTests : IClassFixture<WindowFixture>
     {
         private readonly WindowFixture window;
@@ -28,7 +28,7 @@ namespace DeviceProvisioningDesktopApp.Tests
             new WebClient().DownloadString("http://localhost:5080/api/Bootstrap/getEnrolledDevices?Environment=" + environment);
 
         [Fact]
-        public void J1_StartOpensThreeTabsListsTheDevicesAndRestoresTheLastChoice()
+        public void StartOpensThreeTabsListsTheDevicesAndRestoresTheLastChoice()
         {
             Assert.Equal(new[] { "Device Connect", "User-Link Device", "Device Provision" },
                 window.Ui(() => window.Get<TabControl>("tabControl1").TabPages.Cast<TabPage>().Select(page => page.Text).ToArray()));
@@ -43,7 +43,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J1_FirstStartBeforeAnyDeviceIsProvisionedKeepsTheWindowOpen()
+        public void FirstStartBeforeAnyDeviceIsProvisionedKeepsTheWindowOpen()
         {
             string folder = Directory.CreateDirectory(Path.Combine(window.WorkingFolder, "first-start")).FullName;
             var program = Process.Start(new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceProvisioningDesktopApp.exe"))
@@ -57,7 +57,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J2_ProvisionWritesTheCertificateAndListsTheDevice()
+        public void ProvisionWritesTheCertificateAndListsTheDevice()
         {
             window.Provision("revos-uk-provision", "Test");
 
@@ -79,7 +79,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         [InlineData("serviceRegionTextbox", "6a", "Service Region is invalid")]
         [InlineData("hubRegionTextBox", "2", "Cannot provision device for this hub region")]
         [InlineData("deviceIdTextBox", "device_1", "Invalid Device ID")]
-        public void J2_ProvisionRefusesWrongInput(string field, string value, string refusal)
+        public void ProvisionRefusesWrongInput(string field, string value, string refusal)
         {
             window.FillProvisionForm("revos-uk-refused", "Dev");
             window.Set(field, value);
@@ -91,7 +91,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J3_ReprovisionDeletesAtTheServiceAndProvisionsAgain()
+        public void ReprovisionDeletesAtTheServiceAndProvisionsAgain()
         {
             window.FillProvisionForm("revos-uk-unknown", "Dev");
             window.Click("reprovisionButton");
@@ -108,7 +108,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J4_DeprovisionDeletesAtTheServiceAndRemovesTheLocalCertificate()
+        public void DeprovisionDeletesAtTheServiceAndRemovesTheLocalCertificate()
         {
             window.Select("deviceListDropdown", "dev :seeded");
             window.Click("deprovisionButton");
@@ -153,7 +153,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J5_LinkUserGoesToTheDevicesEnvironmentAndLogsTheAnswer()
+        public void LinkUserGoesToTheDevicesEnvironmentAndLogsTheAnswer()
         {
             window.Provision("revos-uk-link", "Test");
             window.Select("provDeviceComboBox2", "test :revos-uk-link");
@@ -167,7 +167,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J6_TopicListsItsMessageTypesAndTheMessageCarriesTheDeviceAndItsMetadata()
+        public void TopicListsItsMessageTypesAndTheMessageCarriesTheDeviceAndItsMetadata()
         {
             window.Select("provDeviceListDropdown", "dev :seeded");
             window.Select("mqttTopicDropdown", "Fault");
@@ -183,7 +183,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J7_SendDeliversNumberedMessagesToTheHubUntilStop()
+        public void SendDeliversNumberedMessagesToTheHubUntilStop()
         {
             window.Select("provDeviceListDropdown", "dev :seeded");
             window.Select("mqttTopicDropdown", "Fault");
@@ -214,7 +214,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J8_MetadataSavedInTheDialogGoesIntoTheNextMessage()
+        public void MetadataSavedInTheDialogGoesIntoTheNextMessage()
         {
             window.Click("button1", opensDialog: true);
             Form popup = null;
@@ -237,7 +237,7 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
 
         [Fact]
-        public void J9_DeviceDropdownsFollowEachOtherAndClearLogsEmptiesEachTabsLog()
+        public void DeviceDropdownsFollowEachOtherAndClearLogsEmptiesEachTabsLog()
         {
             window.Select("provDeviceComboBox2", "dev :spare");
             Assert.Equal("dev :spare", window.Ui(() => window.Get<ComboBox>("provDeviceListDropdown").SelectedItem));

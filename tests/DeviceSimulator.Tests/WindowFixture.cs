@@ -155,12 +155,12 @@ namespace DeviceProvisioningDesktopApp.Tests
         }
     }
 
-    // The tests share one window, as the program has one: they run in the order of their names.
-    public class ByNameOrderer : ITestCaseOrderer
+    // The tests share one window, as the program has one: they run in the order they are written.
+    public class DeclarationOrderer : ITestCaseOrderer
     {
         public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
         {
-            return testCases.OrderBy(testCase => testCase.TestMethod.Method.Name, StringComparer.Ordinal);
+            return testCases.OrderBy(testCase => ((IReflectionMethodInfo)testCase.TestMethod.Method).MethodInfo.MetadataToken);
         }
     }
 }
